@@ -19,7 +19,13 @@ namespace MainObj
 
         public virtual void OnStart()
         {
-            
+            InputManager.InputMgr.Instance().touchBegin += TouchBeginHandler;
+            InputManager.InputMgr.Instance().touchEnd += TouchEndHandler;
+            InputManager.InputMgr.Instance().touchMoved += TouchMovedHandler;
+            InputManager.InputMgr.Instance().touchLongPress += TouchLongPressHandler;
+            m_MainCamera = Camera.main;
+            CalcCamera(m_fAngle, m_fDistance);
+            getPath(Application.dataPath, "*.*");
         }
 
         void getPath(string strPath, string strPattern)
