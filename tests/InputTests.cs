@@ -66,6 +66,21 @@ public class InputTests
     }
 
     [Fact]
+    public void DesktopReleaseClearsThePressWithNoEndHandler()
+    {
+        Application.platform = RuntimePlatform.WindowsEditor;
+        InputMgr.Instance().touchEnd = null;
+        for (int i = 0; i < 2; i++)
+        {
+            Mouse(0.1f, true, 5, 5);
+            Mouse(0.4f, true, 5, 5);
+            Mouse(0.1f, false, 5, 5);
+        }
+
+        Assert.Equal(new[] { "MSG_TOUCHBEGIN 5:5", "MSG_LONGPRESS 5:5", "MSG_TOUCHBEGIN 5:5", "MSG_LONGPRESS 5:5" }, m_Events);
+    }
+
+    [Fact]
     public void MobileTouchesGiveEventsAndOtherPlatformsNone()
     {
         Vector2 moveDelta = new Vector2();

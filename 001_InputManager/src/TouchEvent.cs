@@ -158,9 +158,8 @@ namespace InputManager
                 m_vec2CurrentPos.x = Input.mousePosition.x;
                 m_vec2CurrentPos.y = Input.mousePosition.y;
             }
-            // State is reset only when a touchEnd handler is registered; without one, the flags
-            // stay set after release.
-            if (Input.GetMouseButtonUp(0) && touchEnd != null)
+            // Release resets the state whether or not a touchEnd handler is registered.
+            if (Input.GetMouseButtonUp(0))
             {
                 m_EventArgs.code = MSG_CODE.MSG_TOUCHEND;
                 m_EventArgs.x = Input.mousePosition.x;
@@ -170,7 +169,10 @@ namespace InputManager
                 m_bTouched = false;
                 m_bMoved = false;
                 m_bLongPress = false;
-                touchEnd(m_EventArgs);
+                if (touchEnd != null)
+                {
+                    touchEnd(m_EventArgs);
+                }
             }
         }
 
