@@ -25,11 +25,11 @@ public class InputTests
         m_Events.Add(e.code + " " + e.x + ":" + e.y + from);
     }
 
-    private static void Mouse(float fDelta, bool bHeld, float x, float y)
+    private static void Frame(float fDelta, bool bHeld, float x, float y, params Touch[] touches)
     {
         Time.deltaTime = fDelta;
         Time.time += fDelta;
-        Input.SetFrame(bHeld, x, y, new Touch[0]);
+        Input.SetFrame(bHeld, x, y, touches);
         InputMgr.Instance().Run();
     }
 
@@ -41,25 +41,22 @@ public class InputTests
         touch.position.y = y;
         touch.deltaPosition.x = dx;
         touch.deltaPosition.y = dy;
-        Time.deltaTime = fDelta;
-        Time.time += fDelta;
-        Input.SetFrame(false, 0, 0, new Touch[] { touch });
-        InputMgr.Instance().Run();
+        Frame(fDelta, false, 0, 0, touch);
     }
 
     [Fact]
     public void DesktopMouseGivesBeginMoveLongPressAndEnd()
     {
         Application.platform = RuntimePlatform.WindowsPlayer;
-        Mouse(0.1f, true, 100, 200);
-        Mouse(0.1f, true, 103, 200);    // 3 px is a move
-        Mouse(0.5f, true, 104, 201);    // jitter; no long press once moved
-        Mouse(0.1f, false, 104, 201);
-        Mouse(0.1f, true, 50, 50);
-        Mouse(0.2f, true, 51, 50);      // jitter, held 0.2 s: nothing yet
-        Mouse(0.2f, true, 51, 50);      // still, held 0.4 s: long press
-        Mouse(0.2f, true, 51, 50);      // only one a press
-        Mouse(0.1f, false, 51, 50);
+        Frame(0.1f, true, 100, 200);
+        Frame(0.1f, true, 103, 200);    // 3 px is a move
+        Frame(0.5f, true, 104, 201);    // jitter; no long press once moved
+        Frame(0.1f, false, 104, 201);
+        Frame(0.1f, true, 50, 50);
+        Frame(0.2f, true, 51, 50);      // jitter, held 0.2 s: nothing yet
+        Frame(0.2f, true, 51, 50);      // still, held 0.4 s: long press
+        Frame(0.2f, true, 51, 50);      // only one a press
+        Frame(0.1f, false, 51, 50);
 
         Assert.Equal(new[] { "MSG_TOUCHBEGIN 100:200", "MSG_TOUCHMOVED 103:200 from 100:200", "MSG_TOUCHEND 104:201",
             "MSG_TOUCHBEGIN 50:50", "MSG_LONGPRESS 51:50", "MSG_TOUCHEND 51:50" }, m_Events);
@@ -72,9 +69,9 @@ public class InputTests
         InputMgr.Instance().touchEnd = null;
         for (int i = 0; i < 2; i++)
         {
-            Mouse(0.1f, true, 5, 5);
-            Mouse(0.4f, true, 5, 5);
-            Mouse(0.1f, false, 5, 5);
+            Frame(0.1f, true, 5, 5);
+            Frame(0.4f, true, 5, 5);
+            Frame(0.1f, false, 5, 5);
         }
 
         Assert.Equal(new[] { "MSG_TOUCHBEGIN 5:5", "MSG_LONGPRESS 5:5", "MSG_TOUCHBEGIN 5:5", "MSG_LONGPRESS 5:5" }, m_Events);
@@ -97,8 +94,8 @@ public class InputTests
         Finger(0.1f, TouchPhase.Ended, 30, 40);
         Application.platform = RuntimePlatform.PS3;
         Finger(0.1f, TouchPhase.Began, 1, 1);
-        Mouse(0.1f, true, 1, 1);
-        Mouse(0.1f, false, 1, 1);
+        Frame(0.1f, true, 1, 1);
+        Frame(0.1f, false, 1, 1);
 
         Assert.Equal(new[] { "MSG_TOUCHBEGIN 10:20", "MSG_TOUCHMOVED 15:22 from 10:20", "MSG_TOUCHEND 15:22",
             "MSG_TOUCHBEGIN 30:40", "MSG_LONGPRESS 30:40", "MSG_TOUCHEND 30:40" }, m_Events);
@@ -114,9 +111,9 @@ public class InputTests
         float fDeltaTime = 0;
         InputMgr.Instance().touchMoved = e => { moved = e; delta = e.GetDelta(); fDeltaTime = e.GetDeltaTime(); };
         Application.platform = RuntimePlatform.WindowsPlayer;
-        Mouse(0.1f, true, 100, 200);
-        Mouse(0.5f, true, 110, 196);
-        Mouse(0.1f, false, 110, 196);
+        Frame(0.1f, true, 100, 200);
+        Frame(0.5f, true, 110, 196);
+        Frame(0.1f, false, 110, 196);
 
         Assert.Equal(10f, delta.x);
         Assert.Equal(-4f, delta.y);
