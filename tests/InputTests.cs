@@ -85,11 +85,14 @@ public class InputTests
         Application.platform = RuntimePlatform.Android;
         Finger(0.1f, TouchPhase.Began, 10, 20);
         Finger(0.1f, TouchPhase.Moved, 15, 22, 5, 2);
-        Finger(0.1f, TouchPhase.Stationary, 15, 22);    // no long press after a move
+        Finger(0.4f, TouchPhase.Stationary, 15, 22);    // no long press after a move
         Finger(0.1f, TouchPhase.Ended, 15, 22);
         Application.platform = RuntimePlatform.IPhonePlayer;
         Finger(0.1f, TouchPhase.Began, 30, 40);
-        Finger(0.1f, TouchPhase.Stationary, 30, 40);
+        Finger(0.1f, TouchPhase.Stationary, 30, 40);    // a tap: no long press
+        Finger(0.1f, TouchPhase.Ended, 30, 40);
+        Finger(0.1f, TouchPhase.Began, 30, 40);
+        Finger(0.4f, TouchPhase.Stationary, 30, 40);
         Finger(0.1f, TouchPhase.Stationary, 30, 40);
         Finger(0.1f, TouchPhase.Ended, 30, 40);
         Application.platform = RuntimePlatform.PS3;
@@ -98,7 +101,7 @@ public class InputTests
         Frame(0.1f, false, 1, 1);
 
         Assert.Equal(new[] { "MSG_TOUCHBEGIN 10:20", "MSG_TOUCHMOVED 15:22 from 10:20", "MSG_TOUCHEND 15:22",
-            "MSG_TOUCHBEGIN 30:40", "MSG_LONGPRESS 30:40", "MSG_TOUCHEND 30:40" }, m_Events);
+            "MSG_TOUCHBEGIN 30:40", "MSG_TOUCHEND 30:40", "MSG_TOUCHBEGIN 30:40", "MSG_LONGPRESS 30:40", "MSG_TOUCHEND 30:40" }, m_Events);
         Assert.Equal(5f, moveDelta.x);
         Assert.Equal(2f, moveDelta.y);
     }

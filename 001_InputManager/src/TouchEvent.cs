@@ -195,6 +195,7 @@ namespace InputManager
                 {
                     m_EventArgs.code = MSG_CODE.MSG_TOUCHBEGIN;
                     m_EventArgs.m_fBeginTime = Time.time;
+                    m_fTouchStartTime = Time.time;
                     m_EventArgs.x = touch.position.x;
                     m_EventArgs.y = touch.position.y;
                     m_EventArgs.beginX = touch.position.x;
@@ -236,9 +237,9 @@ namespace InputManager
                     m_vec2CurrentPos.y = m_EventArgs.y;
                 }
 
-                // A stationary touch fires a long press as soon as it is seen, with no hold time,
-                // unless the touch has already moved.
-                if ((touch.phase == TouchPhase.Stationary && !m_bLongPress) && (!m_bMoved))
+                // A stationary touch fires a long press once held more than 0.3 seconds, as on
+                // desktop, unless the touch has already moved.
+                if ((touch.phase == TouchPhase.Stationary && !m_bLongPress) && (!m_bMoved) && Time.time - m_fTouchStartTime > 0.3f)
                 {
                     m_bLongPress = true;
                     m_EventArgs.code = MSG_CODE.MSG_LONGPRESS;
