@@ -25,10 +25,10 @@ namespace MainObj
             InputManager.InputMgr.Instance().touchLongPress += TouchLongPressHandler;
             m_MainCamera = Camera.main;
             CalcCamera(m_fAngle, m_fDistance);
-            getPath(Application.dataPath, "*.*");
+            logFiles(Application.dataPath, "*.*");
         }
 
-        void getPath(string strPath, string strPattern)
+        void logFiles(string strPath, string strPattern)
         {
             if (strPath == null)
                 return;
@@ -41,9 +41,9 @@ namespace MainObj
             // caller, while a directory that cannot be listed just stops recursion there.
             try
             {
-                string[] strPhysXDirs = System.IO.Directory.GetDirectories(strPath);
-                foreach (string thedir in strPhysXDirs)
-                    getPath(thedir, strPattern);
+                string[] strDirs = System.IO.Directory.GetDirectories(strPath);
+                foreach (string thedir in strDirs)
+                    logFiles(thedir, strPattern);
             }
             catch (Exception)
             {
