@@ -93,15 +93,11 @@ namespace MainObj
         {
             if (m_MainCamera != null)
             {
-                Vector3 pos = new Vector3(UnityEngine.Mathf.Sin(fAngle) * fDistance, 0, UnityEngine.Mathf.Cos(fAngle) * fDistance);
-        
-                m_MainCamera.transform.position = pos;
+                m_MainCamera.transform.position = new Vector3(UnityEngine.Mathf.Sin(fAngle) * fDistance, 0, UnityEngine.Mathf.Cos(fAngle) * fDistance);
 
                 // The camera must face the origin after it moves, because LookAt works from the
                 // current position.
-                Vector3 target = new Vector3(0, 0, 0);
-                Vector3 up = new Vector3(0, 1, 0);
-                m_MainCamera.transform.LookAt(target, up);
+                m_MainCamera.transform.LookAt(new Vector3(0, 0, 0), new Vector3(0, 1, 0));
             }
         }
     };
